@@ -39,7 +39,7 @@ namespace Acid_Library
             toparse = toparse.Replace("+-", "-");
             toparse = toparse.Replace("--", "+");
             // A sign right after an opening bracket is also turned into the 'm' marker.
-            toparse = toparse.Replace("(-", "(m");
+            toparse = toparse.Replace(Brackets[0] + "-", Brackets[0] + "m");
             return disp(toparse).Replace("m", "-");
         }
         private string disp(string toparse)

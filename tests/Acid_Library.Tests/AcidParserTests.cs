@@ -19,6 +19,7 @@ namespace Acid_Library.Tests
         [InlineData("p2+p3+1ii-1", "5")]
         [InlineData("5--3", "8")]
         [InlineData("5+-3", "2")]
+        [InlineData("2+p-3+1i", "0")]
         [InlineData("7o3", "13")]
         [InlineData("7w3", "0")]
         public void FollowsTheRules(string expression, string expected)
