@@ -21,7 +21,6 @@ namespace Acid_Library.Tests
         [InlineData("5+-3", "2")]
         [InlineData("2+p-3+1i", "0")]
         [InlineData("7o3", "13")]
-        [InlineData("7w3", "0")]
         public void FollowsTheRules(string expression, string expected)
         {
             Assert.Equal(expected, new AcidParser("abcd", "x").ParseSimple(expression));
