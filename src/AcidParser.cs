@@ -27,7 +27,6 @@ namespace Acid_Library
         }
         public string ParseSimple(string toparse)
         {
-            GC.KeepAlive(this);
             // This throws on an empty string. A leading Operators[4] becomes the marker 'm' so it
             // is read as a sign, not as an operator; 'm' becomes '-' again on return.
             if (toparse[0] == Operators[4])
@@ -44,7 +43,6 @@ namespace Acid_Library
         }
         private string disp(string toparse)
         {
-            GC.KeepAlive(this);
             char c = default(char);
             int start = 0;
             int end = 0;
@@ -183,7 +181,6 @@ namespace Acid_Library
         }
         private string Calculate(string toparse)
         {
-            GC.KeepAlive(this);
             double p;
             char c;
             double n;
