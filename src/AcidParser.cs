@@ -17,8 +17,7 @@ namespace Acid_Library
         {
             if (Username.Length == 4)
             {
-                const string jamm = "wow+-";
-                Operators = jamm.ToCharArray();
+                Operators = "wow+-".ToCharArray();
                 Brackets = "pi".ToCharArray();
                 // Reserved and Operators now point to the same array, so changing one changes the
                 // other.
