@@ -38,9 +38,9 @@ namespace Acid_Library
             toparse = toparse.Replace("--", "+");
             // A sign right after an opening bracket is also turned into the 'm' marker.
             toparse = toparse.Replace(Brackets[0] + "-", Brackets[0] + "m");
-            return disp(toparse).Replace("m", "-");
+            return Evaluate(toparse).Replace("m", "-");
         }
-        private string disp(string toparse)
+        private string Evaluate(string toparse)
         {
             char c = default(char);
             int start = 0;
@@ -90,7 +90,7 @@ namespace Acid_Library
                 temp = toparse.Substring(start, end - start);
                 // The inner group is evaluated first and spliced in without its brackets. The
                 // whole string is then scanned again for further groups.
-                temp = disp(("" + (toparse.Substring(0, start - 1)) + disp(temp) + (toparse.Substring(end + 1))));
+                temp = Evaluate(("" + (toparse.Substring(0, start - 1)) + Evaluate(temp) + (toparse.Substring(end + 1))));
                 return temp;
             }
             else
