@@ -90,8 +90,7 @@ namespace Acid_Library
                 temp = toparse.Substring(start, end - start);
                 // The inner group is evaluated first and spliced in without its brackets. The
                 // whole string is then scanned again for further groups.
-                temp = Evaluate(("" + (toparse.Substring(0, start - 1)) + Evaluate(temp) + (toparse.Substring(end + 1))));
-                return temp;
+                return Evaluate(toparse.Substring(0, start - 1) + Evaluate(temp) + toparse.Substring(end + 1));
             }
             else
             {
@@ -173,7 +172,7 @@ namespace Acid_Library
                     // If op is -1, the operand starts at index 0. Results come back with 'm' for
                     // negatives so they aren't taken as operators. With a four-character name,
                     // "7-10" gives "m3", and ParseSimple returns "-3".
-                    toparse = (toparse.Substring(0, op + 1) + Calculate(toparse.Substring(op + 1, opend - (op + 1))) + toparse.Substring(opend));
+                    toparse = toparse.Substring(0, op + 1) + Calculate(toparse.Substring(op + 1, opend - (op + 1))) + toparse.Substring(opend);
                 }
             }
             return toparse;
